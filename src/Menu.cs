@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using Prime31;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System;
 /// <summary>
