@@ -54,6 +54,8 @@ static class Program
 		Console.WriteLine ("Sound pressed: volume " + AudioListener.volume + ", sprite " + menu.buttonSound.image.overrideSprite);
 		play.onClick.Invoke ();
 		Console.WriteLine ("Play pressed: level loaded " + Application.loadedLevelName);
+		// The level loads as the next frame begins; then the host puts the track in place.
+		Engine.RunFrame ();
 
 		// A short track: a coin, a fuel can and the finish line ahead of the hull.
 		GameObject hull = new GameObject ("Hull");
@@ -82,6 +84,6 @@ static class Program
 			}
 			Engine.RunFrame ();
 		}
-		Console.WriteLine ("Level complete: " + GlobalManager.GetInstance ().complete + ", fuel scale y " + fuel.transform.localScale.y);
+		Console.WriteLine ("Level complete: " + GlobalManager.GetInstance ().complete + ", fuel scale y " + fuel.transform.localScale.y.ToString ("F2"));
 	}
 }

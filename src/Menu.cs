@@ -41,6 +41,10 @@ public class Menu : MonoBehaviour {
 
 		GlobalManager.menu = this;
 
+		foreach (MyButton checkpoint in FindObjectsOfType (typeof(MyButton))) {
+			checkpoint.ButtonPressed += HandleCheckpointPressed;
+		}
+
 
 
 		// Keys are set before any ObscuredPrefs or ObscuredInt value below is read, so reads use
@@ -136,7 +140,7 @@ public class Menu : MonoBehaviour {
 		if (!ObscuredPrefs.GetBool("got_rocket_fb")) {
 			ObscuredPrefs.SetBool("got_rocket_fb",true);
 			ObscuredPrefs.SetInt("ROCKET",ObscuredPrefs.GetInt("ROCKET") + 1);
-			GlobalManager.GetInstance().ShowMessage((string) GlobalManager.gameTexts["You got one rocket"],2.0f);
+			GlobalManager.GetInstance().ShowMessage((string) GlobalManager.gameTexts[GlobalManager.langPrefix]["You got one rocket"],2.0f);
 		}
 		Application.OpenURL(GlobalManager.fbUrlWeb);
 	}

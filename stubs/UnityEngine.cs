@@ -155,16 +155,18 @@ namespace UnityEngine
 	public static class Engine
 	{
 		internal static List<GameObject> objects = new List<GameObject> ();
+		internal static bool unloading;
 		internal static List<Tuple<Object, float>> destroys = new List<Tuple<Object, float>> ();
 		internal static List<Tuple<MonoBehaviour, string, float>> invokes = new List<Tuple<MonoBehaviour, string, float>> ();
 		internal static List<Tuple<MonoBehaviour, IEnumerator>> coroutines = new List<Tuple<MonoBehaviour, IEnumerator>> ();
 		static Dictionary<IEnumerator, object> waits = new Dictionary<IEnumerator, object> ();
 
 		/// <summary>
-		/// One frame: time advances, then pending Starts, FixedUpdate, Update, due Invokes and
+		/// One frame: a level asked for is loaded (the old scene unloaded), time advances, then pending Starts, FixedUpdate, Update, due Invokes and
 		/// coroutines, then the destroys that are due.
 		/// </summary>
 		public static void RunFrame (float deltaTime = 0.02f) {
+			if (unloading) Unload ();
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
 			Func<MonoBehaviour[]> running = () => objects.Where (g => g.activeInHierarchy).SelectMany (g => g.components).OfType<MonoBehaviour> ().Where (b => b.enabled).ToArray ();
@@ -222,6 +224,7 @@ namespace UnityEngine
 
 		/// <summary>Unloads the scene: every object but those kept with DontDestroyOnLoad.</summary>
 		internal static void Unload () {
+			unloading = false;
 			foreach (GameObject go in objects.Where (g => g.transform.parent == null && !g.kept).ToList ()) Kill (go);
 		}
 
@@ -293,7 +296,10 @@ namespace UnityEngine
 		public static void SetResolution (int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
 	}
 
-	/// <summary>OpenURL records each address opened; LoadLevel records the level and unloads the scene.</summary>
+	/// <summary>
+	/// OpenURL records each address opened. LoadLevel records the level; the scene is unloaded when
+	/// the next frame begins, when the host puts the new level's objects in place.
+	/// </summary>
 	public static class Application
 	{
 		public static string productName = "";
@@ -303,7 +309,7 @@ namespace UnityEngine
 		public static void LoadLevel (string name) {
 			loadedLevelName = name;
 			Debug.Log ("LoadLevel " + name);
-			Engine.Unload ();
+			Engine.unloading = true;
 		}
 	}
 
