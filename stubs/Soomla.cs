@@ -3,8 +3,10 @@
 // completes nothing, restore finishes with nothing new, and the market lists no items. Only a
 // test's own call may give a balance (StoreInventory.GiveItem), list a market item
 // (SoomlaStore.marketItems) or complete a purchase (by raising StoreEvents.OnItemPurchased).
+// The market's answers arrive in the store's next Update, not during the call, as from a device.
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace Soomla.Store
 {
@@ -40,19 +42,37 @@ namespace Soomla.Store
 		public static int GetItemBalance (string itemId) { int b; balances.TryGetValue (itemId, out b); return b; }
 		public static void GiveItem (string itemId, int amount) { balances[itemId] = GetItemBalance (itemId) + amount; }
 		/// <summary>Starts the purchase; nothing is ever paid here.</summary>
-		public static void BuyItem (string itemId) { StoreEvents.OnMarketPurchaseStarted (items[itemId]); }
+		public static void BuyItem (string itemId) { SoomlaStore.Later (() => StoreEvents.OnMarketPurchaseStarted (items[itemId])); }
 	}
 
-	public static class SoomlaStore
+	public class SoomlaStore : MonoBehaviour
 	{
 		public static List<MarketItem> marketItems = new List<MarketItem> ();
 		public static bool iabServiceStarted;
+		static List<Action> answers = new List<Action> ();
+		static SoomlaStore market;
+
+		internal static void Later (Action answer) {
+			if (!market) {
+				market = new GameObject ("~SoomlaStore").AddComponent<SoomlaStore> ();
+				DontDestroyOnLoad (market);
+			}
+			answers.Add (answer);
+		}
+
+		void Update () {
+			Action[] due = answers.ToArray ();
+			answers.Clear ();
+			foreach (Action answer in due) answer ();
+		}
 
 		public static void StartIabServiceInBg () { iabServiceStarted = true; }
-		public static void RefreshMarketItemsDetails () { StoreEvents.OnMarketItemsRefreshFinished (new List<MarketItem> (marketItems)); }
+		public static void RefreshMarketItemsDetails () { Later (() => StoreEvents.OnMarketItemsRefreshFinished (new List<MarketItem> (marketItems))); }
 		public static void RestoreTransactions () {
-			StoreEvents.OnRestoreTransactionsStarted ();
-			StoreEvents.OnRestoreTransactionsFinished (true);
+			Later (() => {
+				StoreEvents.OnRestoreTransactionsStarted ();
+				StoreEvents.OnRestoreTransactionsFinished (true);
+			});
 		}
 	}
 }

@@ -174,8 +174,11 @@ public class MenuTests
 		Assert.Equal ("v" + GlobalManager.gameVersion, info.versionText.text);
 		info.MailTo ();
 		Assert.StartsWith ("mailto:", Application.openedURLs[0]);
-		Assert.Equal (2, menu.canvas.transform.Cast<Transform> ().Count (t => t.GetComponent<UIInAppWindow> () != null && t.GetComponent<UIInAppWindow> ().descriptions[0].text != ""));
-		Assert.NotNull (menu.canvas.GetComponentInChildren<UIInAppWindowHeli> ());
+		UIInAppWindow[] windows = menu.canvas.transform.Cast<Transform> ().Select (t => t.GetComponent<UIInAppWindow> ()).Where (w => w != null).ToArray ();
+		Assert.Equal (new[] { false, true }, windows.Select (w => w.GetComponent<UIInAppWindowHeli> () != null));
+		Assert.All (windows, w => Assert.Equal ("20 rockets", w.descriptions[0].text));
+		// Each window leaves through its close button, which lets go of the store's events.
+		foreach (UIInAppWindow w in windows) w.DismissMe ();
 
 		menu.PlayGaz ();
 		Assert.Equal ("gaz", Camera.main.GetComponent<AudioSource> ().clip.name);

@@ -187,6 +187,7 @@ namespace Soomla.Store.Example
         public void HandleRestorePurchases ()
         {
             ShowSpinnerRing ();
+            SoomlaStore.RestoreTransactions ();
         }
 
         public void HandleBuy20Rockets ()
