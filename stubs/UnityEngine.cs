@@ -46,7 +46,6 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component> ();
 		internal bool active = true, live, kept;
 
-		public GameObject () : this ("New Game Object") { }
 		public GameObject (string name) : this (name, true) { }
 		internal GameObject (string name, bool live) {
 			this.name = name;

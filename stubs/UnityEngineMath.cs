@@ -80,7 +80,6 @@ namespace UnityEngine
 		public static float Cos (float f) { return (float) Math.Cos (f); }
 		public static float Sqrt (float f) { return (float) Math.Sqrt (f); }
 		public static float Pow (float f, float p) { return (float) Math.Pow (f, p); }
-		public static float Min (float a, float b) { return Math.Min (a, b); }
 		public static float Clamp01 (float f) { return Math.Clamp (f, 0, 1); }
 		public static float Repeat (float t, float length) { return t - (float) Math.Floor (t / length) * length; }
 		/// <summary>Lerps by the shortest way round, so 350 to 10 passes through 0.</summary>

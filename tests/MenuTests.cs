@@ -46,6 +46,33 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void AtHullThreeOnlyNowayOrOkayStopTheRatePrompt () {
+		foreach (string answer in new[] { "later", "noway" }) {
+			Scene.New ();
+			ObscuredPrefs.SetInt ("Hull", 3);
+			ObscuredPrefs.SetString ("rate_app", answer);
+			GlobalManager.lastScene = "MainScene";
+			Menu menu = Scene.Menu ();
+			Scene.Frames (1);
+			Assert.Equal (answer == "later", menu.canvas.GetComponentInChildren<UIRateMeWindow> () != null);
+		}
+	}
+
+	[Fact]
+	public void FailedRemoteConfigDownloadLeavesPlaySolo () {
+		Scene.New ();
+		GlobalManager.remoteConfigUrl = "file:///no/such/remote_config.json";
+		Menu menu = Scene.Menu ();
+		Scene.Frames (1);
+		System.Threading.Thread.Sleep (100);
+		Scene.Frames (1);
+		Assert.Null (GlobalManager.remoteConfig);
+		Assert.False (menu.buttonRockets.GetComponent<Image> ().enabled);
+		menu.HandlePlayPressed ();
+		Assert.Equal (PlayMode.Solo, GlobalManager.mode);
+	}
+
+	[Fact]
 	public void SoundButtonMutesAndUnmutes () {
 		Scene.New ();
 		AudioListener.volume = 0;
