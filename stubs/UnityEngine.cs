@@ -161,8 +161,8 @@ namespace UnityEngine
 		static Dictionary<IEnumerator, object> waits = new Dictionary<IEnumerator, object> ();
 
 		/// <summary>
-		/// One frame: a level asked for is loaded (the old scene unloaded), time advances, then pending Starts, FixedUpdate, Update, due Invokes and
-		/// coroutines, then the destroys that are due.
+		/// One frame: a level asked for is loaded (the old scene unloaded), time advances, then
+		/// pending Starts, FixedUpdate, Update, due Invokes and coroutines, then the due destroys.
 		/// </summary>
 		public static void RunFrame (float deltaTime = 0.02f) {
 			if (unloading) Unload ();
