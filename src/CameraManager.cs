@@ -3,13 +3,14 @@ using UnityEngine;
 public class CameraManager : MonoBehaviour {
 
 	public GameObject mainCharacter;
-	public bool follow;
+	public bool follow = true;
 
 	// Use this for initialization
 	void Start () {
 	}
 
 	public void FlyToBack() {
+		follow = false;
 		Vector3 newposition = mainCharacter.transform.position;
 		Go.defaultEaseType = GoEaseType.CubicInOut;
 		Go.to( transform, 6f, new GoTweenConfig().rotation( new Vector3(6f, 50f, 0f) ).position( new Vector3(newposition.x - 3f, newposition.y + 1f, newposition.z - 2.3f ) ));
@@ -17,11 +18,11 @@ public class CameraManager : MonoBehaviour {
 
 	void FixedUpdate() {
 
-		if (mainCharacter == null)
+		if (mainCharacter == null || !follow)
 			return;
 
 		Quaternion q  = transform.rotation;
-		// The angle is forced every step, which overrides any rotation FlyToBack is tweening.
+		// While following, the angle is forced every step.
 		q.eulerAngles = new Vector3(17, 3, 3);
 		transform.rotation = q;
 

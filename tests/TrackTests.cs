@@ -152,7 +152,6 @@ public class TrackTests
 		Assert.Equal (new Vector3 (17, 3, 3), cam.transform.eulerAngles);
 
 		cam.FlyToBack ();
-		cam.mainCharacter = null;
 		Scene.Frames (150);
 		Assert.Equal (new Vector3 (6.3f, 0.91667f, -6.15f), cam.transform.position);
 		Scene.Frames (151);
