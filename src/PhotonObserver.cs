@@ -10,6 +10,7 @@ public class PhotonObserver : MonoBehaviour
 	private float lastSyncTime; 
 	private float syncTime;
 	private float syncDelay;
+	private bool firstPositionReceived;
 
 	public float RemoteSmoothing = 3.0f;
 
@@ -77,9 +78,9 @@ public class PhotonObserver : MonoBehaviour
 		{
 			//Network player, receive data
 			Vector2 remotePosition = (Vector2)stream.ReceiveNext();
-			// A zero position marks the first update, which snaps the object instead of smoothing
-			// from its current spot.
-			bool isFirstPosition = (remotePosition == Vector2.zero);
+			// The first update snaps the object instead of smoothing from its current spot.
+			bool isFirstPosition = !firstPositionReceived;
+			firstPositionReceived = true;
    
 			remoteRotation = (float)stream.ReceiveNext();
 			remoteVelocity = (Vector2)stream.ReceiveNext(); 
@@ -101,7 +102,10 @@ public class PhotonObserver : MonoBehaviour
 
 			//first one is the starting point
 			if (isFirstPosition)
+			{
 				this.transform.position = remotePosition;
+				remoteStartPosition = this.transform.position;
+			}
 		}
 	}
 
