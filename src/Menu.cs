@@ -140,7 +140,7 @@ public class Menu : MonoBehaviour {
 		if (!ObscuredPrefs.GetBool("got_rocket_fb")) {
 			ObscuredPrefs.SetBool("got_rocket_fb",true);
 			ObscuredPrefs.SetInt("ROCKET",ObscuredPrefs.GetInt("ROCKET") + 1);
-			GlobalManager.GetInstance().ShowMessage((string) GlobalManager.gameTexts[GlobalManager.langPrefix]["You got one rocket"],2.0f);
+			GlobalManager.GetInstance().ShowMessage(GlobalManager.gameTexts[GlobalManager.langPrefix]["You got one rocket"],2.0f);
 		}
 		Application.OpenURL(GlobalManager.fbUrlWeb);
 	}
@@ -267,7 +267,7 @@ public class Menu : MonoBehaviour {
 			
 			GameObject localConnectionWindow = (GameObject) Instantiate(Resources.Load("UIConnectionWindow") );
 			GlobalManager.GetInstance().connectionWindow = localConnectionWindow.GetComponent<Image>();
-			GlobalManager.GetInstance().connectionWindow.GetComponentInChildren<Text>().text = (string) GlobalManager.gameTexts[GlobalManager.langPrefix]["connecting"];
+			GlobalManager.GetInstance().connectionWindow.GetComponentInChildren<Text>().text = GlobalManager.gameTexts[GlobalManager.langPrefix]["connecting"];
 			GlobalManager.GetInstance().connectionWindow.rectTransform.SetParent(GlobalManager.GetInstance().canvas.transform,false);
 
 

@@ -9,10 +9,10 @@ public class UIRateMeWindow : MonoBehaviour {
 	public Text OkayText;
 
 	void Start () {
-		titleText.text = (string) GlobalManager.gameTexts[GlobalManager.langPrefix]["rate me"];
-		noWayText.text = (string) GlobalManager.gameTexts[GlobalManager.langPrefix]["won't rate"];
-		OkayText.text = (string) GlobalManager.gameTexts[GlobalManager.langPrefix]["will rate"];
-		laterText.text = (string) GlobalManager.gameTexts[GlobalManager.langPrefix]["will rate later"];
+		titleText.text = GlobalManager.gameTexts[GlobalManager.langPrefix]["rate me"];
+		noWayText.text = GlobalManager.gameTexts[GlobalManager.langPrefix]["won't rate"];
+		OkayText.text = GlobalManager.gameTexts[GlobalManager.langPrefix]["will rate"];
+		laterText.text = GlobalManager.gameTexts[GlobalManager.langPrefix]["will rate later"];
 
 		if (ObscuredPrefs.GetString("rate_app") == "later") {
 			Destroy (laterText.transform.parent.gameObject);

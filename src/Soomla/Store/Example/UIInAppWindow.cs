@@ -20,13 +20,13 @@ namespace Soomla.Store.Example
 	    void Start ()
 	    {
 		    refreshTransactionsButton.gameObject.SetActive (false);
-            descriptions[0].text = (string) GlobalManager.gameTexts[GlobalManager.langPrefix]["descr20rockets"];
-            descriptions[1].text = (string) GlobalManager.gameTexts[GlobalManager.langPrefix]["descr1rocketForever"];
-            descriptions[2].text = (string) GlobalManager.gameTexts[GlobalManager.langPrefix]["descr100rockets"];
-            descriptions[3].text = (string) GlobalManager.gameTexts[GlobalManager.langPrefix]["descr3rocketsForever"];
+            descriptions[0].text = GlobalManager.gameTexts[GlobalManager.langPrefix]["descr20rockets"];
+            descriptions[1].text = GlobalManager.gameTexts[GlobalManager.langPrefix]["descr1rocketForever"];
+            descriptions[2].text = GlobalManager.gameTexts[GlobalManager.langPrefix]["descr100rockets"];
+            descriptions[3].text = GlobalManager.gameTexts[GlobalManager.langPrefix]["descr3rocketsForever"];
 
             if (descriptions[4]) {
-                descriptions[4].text = (string) GlobalManager.gameTexts[GlobalManager.langPrefix]["descrHeli"];
+                descriptions[4].text = GlobalManager.gameTexts[GlobalManager.langPrefix]["descrHeli"];
             }
 
             menu = (Menu) FindObjectOfType (typeof(Menu));
@@ -95,7 +95,7 @@ namespace Soomla.Store.Example
 
             menu.RefreshRocketsText ();
 
-            GlobalManager.GetInstance ().ShowMessage ((string) GlobalManager.gameTexts[GlobalManager.langPrefix]["restore finished"], 4);
+            GlobalManager.GetInstance ().ShowMessage (GlobalManager.gameTexts[GlobalManager.langPrefix]["restore finished"], 4);
 	    }
 
 
