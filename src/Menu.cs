@@ -58,8 +58,6 @@ public class Menu : MonoBehaviour {
 		PhotonNetwork.Disconnect();
 
 
-		float cameraRatio = (float) Camera.main.orthographicSize / 5.0f;
-
 		gameObject.AddComponent<AudioSource>();
 		GetComponent<AudioSource>().rolloffMode = AudioRolloffMode.Logarithmic;
 		// Music plays only when it is not already playing, so returning to the menu does not
@@ -246,7 +244,7 @@ public class Menu : MonoBehaviour {
 						GlobalManager.mode = PlayMode.Solo;
 				}
 
-		GameObject loadingScreen =  (GameObject) Instantiate(Resources.Load("LoadingScreen"),new Vector3(0,0,-3),Quaternion.identity);
+		Instantiate(Resources.Load("LoadingScreen"),new Vector3(0,0,-3),Quaternion.identity);
 
 		if (GlobalManager.mode == PlayMode.NetworkRandom) {
 

@@ -45,7 +45,6 @@ public class PhotonObserver : MonoBehaviour
 		// A rotation of exactly zero is treated as not yet received.
 		if (remoteRotation != 0)
 		{
-			var curEuler = this.transform.eulerAngles;
 			this.transform.eulerAngles = new Vector3(0,0, Mathf.LerpAngle(this.transform.eulerAngles.z, remoteRotation, Time.deltaTime * RemoteSmoothing)  );
 		}
 	}

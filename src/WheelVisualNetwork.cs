@@ -22,29 +22,22 @@ public class WheelVisualNetwork : MonoBehaviour {
 		m.Clear();
 
 		float radius = 0.5f;
-		int segmentsCount = edges;
 
 		Vector3[] vertices  = new Vector3[ (edges + 1) * nbLat + 2 ];
 
-		// FLAG 1
 		float _pi = Mathf.PI;
 		float _2pi = _pi * 2f;
 
 		vertices[ 0 ] = transform.InverseTransformPoint( transform.position );
 		for( int lat = 0; lat < nbLat; lat++ ) {
-			float a1 = _pi * (float)(lat+1) / (nbLat+1);
+			float a1 = _pi * (lat+1) / (nbLat+1);
 			float sin1 = Mathf.Sin( a1 );
 			float cos1 = Mathf.Cos( a1 );
 
 			for( int lon = 0; lon <= edges; lon++ ) {
-				float a2 = _2pi * (float)(lon == edges ? 0 : lon) / edges;
+				float a2 = _2pi * (lon == edges ? 0 : lon) / edges;
 				float sin2 = Mathf.Sin( a2 );
 				float cos2 = Mathf.Cos( a2 );
-
-				int q = lon;
-				if (q == edges) {
-					q = 0;
-				}
 
 				vertices[ lon + lat * (edges + 1) + 1 ] = new Vector3( -sin1 * cos2, cos1, sin1 * sin2 ) * radius;
 			}
@@ -65,7 +58,6 @@ public class WheelVisualNetwork : MonoBehaviour {
 		int triCount = vLast*3;
 		triangles = new int[triCount];
 
-		// FLAG 2
 		int tris = 0;
 		for( int lon = 0; lon < edges; lon++ ) {
 			triangles[tris++] = lon + 1;
@@ -73,7 +65,6 @@ public class WheelVisualNetwork : MonoBehaviour {
 			triangles[tris++] = 0;
 		}
 
-		// FLAG 3
 		for( int lat = 0; lat < nbLat - 1; lat++ )
 			for( int lon = 0; lon < edges; lon++ ) {
 				int current = lon + lat * (edges + 1) + 1;
@@ -88,7 +79,6 @@ public class WheelVisualNetwork : MonoBehaviour {
 				triangles[tris++] = next + 1;
 			}
 
-		// FLAG 4
 		for( int lon = 0; lon < edges; lon++ ) {
 			triangles[tris++] = vertices.Length - 1;
 			triangles[tris++] = vertices.Length - (lon + 1) - 1;
