@@ -20,7 +20,7 @@ public class Brick : MonoBehaviour {
 		Mesh oldMesh = GetComponent<MeshFilter>().mesh;	
 		Mesh newMesh = new Mesh();
 
-		Vector3[] newVertics = (Vector3[])oldMesh.vertices.Clone();
+		Vector3[] newVertices = (Vector3[])oldMesh.vertices.Clone();
 
 		for ( int i = 0; i < 4; i++ ) {
 			for ( int j = 0; j < 6; j++ ) {
@@ -33,11 +33,11 @@ public class Brick : MonoBehaviour {
 
 				// Only the first four collider points are read, so the collider needs at least
 				// four points.
-				newVertics[ corners[i][j] ] = new Vector3(myCollider.points[i].x, myCollider.points[i].y, koordZ);
+				newVertices[ corners[i][j] ] = new Vector3(myCollider.points[i].x, myCollider.points[i].y, koordZ);
 			}
 		}
 
-		newMesh.vertices = newVertics;
+		newMesh.vertices = newVertices;
 		newMesh.triangles = oldMesh.triangles;
 		newMesh.uv = oldMesh.uv;
 		newMesh.colors = oldMesh.colors;

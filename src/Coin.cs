@@ -24,9 +24,9 @@ public class Coin : MonoBehaviour {
 		if ( other.gameObject.tag == "hull" ) {
 			// This throws if nothing subscribes. The collider stays, so re-entering pays again.
 			CoinTaken( this );
-			GameObject count =  Instantiate( Resources.Load( "CoinTakenEffect" ) ) as GameObject;
-			count.transform.position = this.transform.position;
-			count.transform.parent = this.transform.parent;
+			GameObject effect = Instantiate( Resources.Load( "CoinTakenEffect" ) ) as GameObject;
+			effect.transform.position = this.transform.position;
+			effect.transform.parent = this.transform.parent;
 			// Moving the coin to the origin hides it while its AudioSource keeps playing the
 			// sound.
 			this.transform.position = Vector3.zero;

@@ -37,8 +37,7 @@ public class OffroaderNetwork : MonoBehaviour
 			rockets[0].GetComponentInChildren<ParticleSystem>().Stop();
 			// The particle system is reparented to the root before the rocket is destroyed, so its
 			// trail survives the rocket and fades for 3 seconds; rockets are removed oldest first.
-			GlobalManager.GetInstance().WaitAndDestroy(3
-																						, rockets[0].GetComponentInChildren<ParticleSystem>().gameObject);
+			GlobalManager.GetInstance().WaitAndDestroy(3, rockets[0].GetComponentInChildren<ParticleSystem>().gameObject);
 			rockets[0].GetComponentInChildren<ParticleSystem>().transform.parent = this.transform.root;
 			Destroy(rockets[0]);
 			rockets.RemoveAt(0);
@@ -63,8 +62,8 @@ public class OffroaderNetwork : MonoBehaviour
 	}
 
 	[RPC]
-	public void SetCrashedOrNoFuel(bool flag)
+	public void SetCrashedOrNoFuel(bool value)
 	{	
-		crashedOrNoFuel = flag;
+		crashedOrNoFuel = value;
 	}
 }

@@ -10,7 +10,7 @@ public class UILanguageSwitcher : MonoBehaviour
     /// Keys are the language names, used as the stored "langPrefix" and as each flag button's
     /// object name; values are sprite names under Resources.
     /// </summary>
-    Dictionary<string, string> filenamesAndPrefixes = new Dictionary<string, string>()
+    Dictionary<string, string> prefixesAndFilenames = new Dictionary<string, string>()
     {
         { "English", "buttonLangEn" },
         { "German", "buttonLangDe" },
@@ -26,13 +26,13 @@ public class UILanguageSwitcher : MonoBehaviour
 
         // The stored "langPrefix" must be one of the keys above, otherwise the dictionary indexer
         // throws.
-        GetComponent<Image>().sprite = Resources.Load<Sprite>(filenamesAndPrefixes[PlayerPrefs.GetString("langPrefix")]);
+        GetComponent<Image>().sprite = Resources.Load<Sprite>(prefixesAndFilenames[PlayerPrefs.GetString("langPrefix")]);
     }
 
     void HandleLangPressed(GameObject sender)
     {
         GlobalManager.langPrefix = sender.name;
-        GetComponent<Image>().sprite = Resources.Load<Sprite>(filenamesAndPrefixes[sender.name]);
+        GetComponent<Image>().sprite = Resources.Load<Sprite>(prefixesAndFilenames[sender.name]);
 
         DestroyChildren();
         deployed = false;
@@ -46,18 +46,18 @@ public class UILanguageSwitcher : MonoBehaviour
         if (!deployed)
         {
             int i = 1;
-            foreach (var langGo in filenamesAndPrefixes)
+            foreach (var language in prefixesAndFilenames)
             {
                 // The current language gets no button, and i counts only the buttons shown, so
                 // they stay evenly spaced.
-                if (langGo.Key == GlobalManager.langPrefix)
+                if (language.Key == GlobalManager.langPrefix)
                     continue;
 
-                GameObject go = new GameObject(langGo.Key);
+                GameObject go = new GameObject(language.Key);
 
                 go.AddComponent<CanvasRenderer>();
                 Image img = go.AddComponent<Image>();
-                img.sprite = Resources.Load<Sprite>(langGo.Value);
+                img.sprite = Resources.Load<Sprite>(language.Value);
 
                 // go is declared inside the loop, so each listener passes its own button.
                 go.AddComponent<Button>().onClick.AddListener(() => HandleLangPressed(go));
@@ -73,7 +73,7 @@ public class UILanguageSwitcher : MonoBehaviour
 
                 // Step is this button's width; with a width of 80, buttons land at -80, -160 and
                 // -240.
-                LeanTween.moveLocalY(go, -GetComponent<RectTransform>().sizeDelta.x * 1 * i, 0.2f).setEase(LeanTweenType.easeInOutExpo);
+                LeanTween.moveLocalY(go, -GetComponent<RectTransform>().sizeDelta.x * i, 0.2f).setEase(LeanTweenType.easeInOutExpo);
 
                 // Set the scale to the same as this button
                 go.transform.localScale = Vector3.one;

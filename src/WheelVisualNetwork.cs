@@ -86,8 +86,8 @@ public class WheelVisualNetwork : MonoBehaviour {
 		}
 
 		Vector3[] normals = new Vector3[vertices.Length];
-		for (int i2 = 0; i2 < vertices.Length; i2++) {
-			normals[i2] = (vertices[i2] - vertices[0]).normalized;
+		for (int i = 0; i < vertices.Length; i++) {
+			normals[i] = (vertices[i] - vertices[0]).normalized;
 		}
 		normals[vertices.Length-1] = Vector3.back;
 		normals[0] = Vector3.forward;

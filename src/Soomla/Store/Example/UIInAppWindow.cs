@@ -146,11 +146,11 @@ namespace Soomla.Store.Example
             Debug.Log ("===================== " + marketItems.Count);
             // обновление цен в инаппопупе
             foreach(MarketItem i in marketItems) {
-                GameObject tmpObj = GameObject.Find ("price" + i.ProductId);
+                GameObject priceObject = GameObject.Find ("price" + i.ProductId);
                 Debug.Log ("1111111 " + i.ProductId);
-                if (tmpObj) {
+                if (priceObject) {
                     Debug.Log ("2222222 " + i.ProductId + "  " + i.MarketPriceAndCurrency);
-                    tmpObj.GetComponent<Text>().text = string.Empty + i.MarketPriceAndCurrency;
+                    priceObject.GetComponent<Text>().text = string.Empty + i.MarketPriceAndCurrency;
                     Debug.Log ("33333333 " + i.ProductId);
                 }
             }
