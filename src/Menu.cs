@@ -125,7 +125,7 @@ public class Menu : MonoBehaviour {
 
 	public void ShowInfo()
 	{
-		GameObject infoWindow =  (GameObject) Instantiate(Resources.Load("UIInfoWindow"),new Vector2(0,0),Quaternion.identity);
+		GameObject infoWindow =  (GameObject) Instantiate(Resources.Load("UIInfoWindow"),Vector2.zero,Quaternion.identity);
 		infoWindow.transform.SetParent(canvas.transform,false);
 	}
 	
@@ -211,7 +211,7 @@ public class Menu : MonoBehaviour {
 	
 	public void HandleBuyRockets()
 	{
-		GameObject inApp =  (GameObject) Instantiate(Resources.Load("UIInAppWindow"),new Vector2(0,0),Quaternion.identity);
+		GameObject inApp =  (GameObject) Instantiate(Resources.Load("UIInAppWindow"),Vector2.zero,Quaternion.identity);
 		inApp.transform.SetParent(canvas.transform,false);
 		
 		
@@ -219,7 +219,7 @@ public class Menu : MonoBehaviour {
 
 	public void HandleBuyHeli()
 	{
-		GameObject inApp =  (GameObject) Instantiate(Resources.Load("UIInAppWindowHeli"),new Vector2(0,0),Quaternion.identity);
+		GameObject inApp =  (GameObject) Instantiate(Resources.Load("UIInAppWindowHeli"),Vector2.zero,Quaternion.identity);
 		inApp.transform.SetParent(canvas.transform,false);
 		
 		
